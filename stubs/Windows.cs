@@ -1,5 +1,5 @@
 // Stand-in for the Windows app platform, which no machine here has: only what src/ calls. Its screen is
-// standard output; each line of standard input is what the page in the WebView does.
+// standard output; each input line is what the page in the WebView does.
 using System;
 using System.IO;
 using System.Net.NetworkInformation;
@@ -25,8 +25,8 @@ namespace Windows.Networking.Connectivity
 {
     public static class NetworkInformation
     {
-        public static NetworkInterface GetInternetConnectionProfile() =>
-            Array.Find(NetworkInterface.GetAllNetworkInterfaces(), i => i.OperationalStatus == OperationalStatus.Up);
+        public static NetworkInterface GetInternetConnectionProfile() => Array.Find(NetworkInterface.GetAllNetworkInterfaces(),
+            i => i.OperationalStatus == OperationalStatus.Up && i.NetworkInterfaceType != NetworkInterfaceType.Loopback);
     }
 }
 
