@@ -24,42 +24,44 @@ namespace NorriRen
         {
             this.InitializeComponent();
 
-            // The constructor blocks the UI thread in this loop, retrying every 2 seconds until a
-            // connection profile exists; the page cannot render or take input until then.
-            while (true)
+            // Awaits between tries, freeing the UI thread.
+            Connect();
+            async void Connect()
             {
-                try
+                while (true)
                 {
-                    var Interfaces = NetworkInformation.GetInternetConnectionProfile();
-                    // A null profile means Windows reports no internet connection, so the message
-                    // is shown and the loop retries.
-                    if (Interfaces == null)
+                    try
                     {
-                        greetingOutput.Text = "Cannot Connect. Either there is a problem with this Kiosk's Internet Connection or NorriRen Server Is Down.";
+                        var Interfaces = NetworkInformation.GetInternetConnectionProfile();
+                        // A null profile means Windows reports no internet connection, so the message
+                        // is shown and the loop retries.
+                        if (Interfaces == null)
+                        {
+                            greetingOutput.Text = "Cannot Connect. Either there is a problem with this Kiosk's Internet Connection or NorriRen Server Is Down.";
+                        }
+                        else
+                        {
+                            Uri oUri = new Uri(sAppUri);
+                            try
+                            {
+                                webView1.Navigate(oUri);
+                            }
+                            catch (Exception ex)
+                            {
+                                greetingOutput.Text = "Unexpected exception occured " + ex.ToString();
+                            }
+                            // Leaves the loop after one Navigate call even if it threw, so a
+                            // navigation error is not retried here.
+                            break;
+                        }
                     }
-                    else
+                    catch (Exception ex)
                     {
-                        Uri oUri = new Uri(sAppUri);
-                        try
-                        {
-                            webView1.Navigate(oUri);
-                        }
-                        catch (Exception ex)
-                        {
-                            greetingOutput.Text = "Unexpected exception occured " + ex.ToString();
-                        }
-                        // Leaves the loop after one Navigate call even if it threw, so a
-                        // navigation error is not retried here.
-                        break;
+                        greetingOutput.Text = "Unexpected exception occured " + ex.ToString();
                     }
-                }
-                catch (Exception ex)
-                {
-                    greetingOutput.Text = "Unexpected exception occured " + ex.ToString();
-                }
 
-                // Blocking wait, not await, because a constructor cannot be async.
-                Task.Delay(2000).Wait();
+                    await Task.Delay(2000);
+                }
             }
         }
 

@@ -18,7 +18,7 @@ public class JobTests
         start.Environment["XDG_DATA_HOME"] = data;
         using var process = Process.Start(start);
         process.StandardInput.Write(input);
-        process.StandardInput.Close();
+        if (!offline) process.StandardInput.Close();
         if (!process.WaitForExit(offline ? 5000 : 30000))
             process.Kill(true);
         return process.StandardOutput.ReadToEnd();
@@ -30,8 +30,9 @@ public class JobTests
     [Fact]
     public void OfflineStartRetriesMessage()
     {
-        var screen = Run("", offline: true);
+        var screen = Run("Media\n", offline: true);
         Assert.True(screen.Split("Cannot Connect.").Length > 2, screen);
+        Assert.Contains("Media Allow", screen);
         Assert.DoesNotContain("kiosk.example", screen);
     }
 
