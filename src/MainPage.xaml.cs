@@ -32,10 +32,10 @@ namespace NorriRen
                 {
                     try
                     {
-                        var Interfaces = NetworkInformation.GetInternetConnectionProfile();
+                        var profile = NetworkInformation.GetInternetConnectionProfile();
                         // A null profile means Windows reports no internet connection, so the message
                         // is shown and the loop retries.
-                        if (Interfaces == null)
+                        if (profile == null)
                         {
                             greetingOutput.Text = "Cannot Connect. Either there is a problem with this Kiosk's Internet Connection or NorriRen Server Is Down.";
                         }
